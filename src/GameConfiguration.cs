@@ -1,0 +1,3 @@
+public class GameConfiguration : GameEngineConfiguration<GameConfiguration>
+{
+}

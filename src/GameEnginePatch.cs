@@ -1,0 +1,4 @@
+public class GameEnginePatch : GameEngineSingleton<GameEnginePatch>
+{
+	public GameEnginePropertyList plist = new GameEnginePropertyList();
+}

@@ -1,0 +1,6 @@
+public class Global
+{
+	public static Global Instance = new Global();
+
+	public DifficultyLevel selectedDifficulty = DifficultyLevel.Medium;
+}

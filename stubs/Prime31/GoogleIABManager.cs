@@ -1,0 +1,69 @@
+// Stand-in for Prime31's GoogleIABManager: the store's events. GoogleIAB raises the unpaid answers;
+// purchaseSucceeded and consumePurchaseSucceeded are the store's callbacks for a purchase that was
+// made, which nothing here calls: only a test's own call reports one.
+using System;
+using System.Collections.Generic;
+
+namespace Prime31
+{
+	public static class GoogleIABManager
+	{
+		public static event Action billingSupportedEvent;
+		public static event Action<string> billingNotSupportedEvent;
+		public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
+		public static event Action<string> queryInventoryFailedEvent;
+		public static event Action<string, string> purchaseCompleteAwaitingVerificationEvent;
+		public static event Action<GooglePurchase> purchaseSucceededEvent;
+		public static event Action<string, int> purchaseFailedEvent;
+		public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
+		public static event Action<string> consumePurchaseFailedEvent;
+
+		public static void purchaseSucceeded(GooglePurchase purchase)
+		{
+			if (purchaseSucceededEvent != null)
+			{
+				purchaseSucceededEvent(purchase);
+			}
+		}
+
+		public static void consumePurchaseSucceeded(GooglePurchase purchase)
+		{
+			if (consumePurchaseSucceededEvent != null)
+			{
+				consumePurchaseSucceededEvent(purchase);
+			}
+		}
+
+		internal static void billingSupported()
+		{
+			if (billingSupportedEvent != null)
+			{
+				billingSupportedEvent();
+			}
+		}
+
+		internal static void queryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
+		{
+			if (queryInventorySucceededEvent != null)
+			{
+				queryInventorySucceededEvent(purchases, skus);
+			}
+		}
+
+		internal static void purchaseFailed(string error, int response)
+		{
+			if (purchaseFailedEvent != null)
+			{
+				purchaseFailedEvent(error, response);
+			}
+		}
+
+		internal static void consumePurchaseFailed(string error)
+		{
+			if (consumePurchaseFailedEvent != null)
+			{
+				consumePurchaseFailedEvent(error);
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for Unity's AudioClip: a named sound.
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		public AudioClip(string name)
+		{
+			this.name = name;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity's inspector attribute HideInInspector.
+using System;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)]
+	public class HideInInspector : Attribute
+	{
+	}
+}

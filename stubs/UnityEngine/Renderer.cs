@@ -1,0 +1,8 @@
+// Stand-in for Unity's Renderer.
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+	}
+}
