@@ -505,7 +505,7 @@ public class PlayerScript : MonoBehaviour {
 		bool hitBottomPart = false;
 		if (!hitBarTop)
 		{
-			hitBottomPart = info.selfObject.CompareTag("BarBottom");
+			hitBottomPart = info.otherObject.CompareTag("BarBottom");
 		}
 
 		if (!isDead)

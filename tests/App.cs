@@ -27,6 +27,7 @@ public sealed class App : IDisposable
 			File.WriteAllText(Path.Combine(folder, "s3", "ragdoll-swing.s3.amazonaws.com", "appconfig_v1.android.plist"), "<plist><dict>" + appConfig + "</dict></plist>");
 		}
 		Console.SetOut(output);
+		UnityEngine.Random.InitState(1);
 		Host.sceneBuilder = name =>
 		{
 			Scenes.Build(name);
