@@ -1,32 +1,41 @@
-// Part of the Heyzap stand-in: one kind of full-screen ad, fetched and shown.
+// Part of the Heyzap stand-in: one kind of full-screen ad, fetched and shown, and the listener told.
+using System;
+
 namespace Heyzap
 {
 	internal class HZAd
 	{
-		public delegate void Tell(string adState);
-
+		public Delegate listener;
 		public bool available;
 
-		public void Fetch(Tell tell)
+		public void Fetch()
 		{
 			available = true;
-			tell("available");
+			Tell("available");
 		}
 
-		public void Show(Tell tell, string result)
+		public void Show(string result)
 		{
 			if (!available)
 			{
-				tell("failed");
+				Tell("failed");
 				return;
 			}
 			available = false;
-			tell("show");
+			Tell("show");
 			if (result != null)
 			{
-				tell(result);
+				Tell(result);
 			}
-			tell("hide");
+			Tell("hide");
+		}
+
+		public void Tell(string adState)
+		{
+			if (listener != null)
+			{
+				listener.DynamicInvoke(adState, string.Empty);
+			}
 		}
 	}
 }

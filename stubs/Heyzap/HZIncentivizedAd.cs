@@ -5,12 +5,11 @@ namespace Heyzap
 	{
 		public delegate void AdDisplayListener(string adState, string adTag);
 
-		private static AdDisplayListener listener;
 		private static readonly HZAd ad = new HZAd();
 
 		public static void setDisplayListener(AdDisplayListener displayListener)
 		{
-			listener = displayListener;
+			ad.listener = displayListener;
 		}
 
 		public static bool isAvailable()
@@ -20,20 +19,12 @@ namespace Heyzap
 
 		public static void fetch()
 		{
-			ad.Fetch(Tell);
+			ad.Fetch();
 		}
 
 		public static void show()
 		{
-			ad.Show(Tell, "incentivized_result_complete");
-		}
-
-		private static void Tell(string adState)
-		{
-			if (listener != null)
-			{
-				listener(adState, string.Empty);
-			}
+			ad.Show("incentivized_result_complete");
 		}
 	}
 }

@@ -5,11 +5,11 @@ namespace Heyzap
 	{
 		public delegate void AdDisplayListener(string adState, string adTag);
 
-		private static AdDisplayListener listener;
+		private static readonly HZAd ad = new HZAd();
 
 		public static void setDisplayListener(AdDisplayListener displayListener)
 		{
-			listener = displayListener;
+			ad.listener = displayListener;
 		}
 
 		public static bool isAvailable()
@@ -19,21 +19,8 @@ namespace Heyzap
 
 		public static void show()
 		{
-			if (!HeyzapAds.started)
-			{
-				Tell("failed");
-				return;
-			}
-			Tell("show");
-			Tell("hide");
-		}
-
-		private static void Tell(string adState)
-		{
-			if (listener != null)
-			{
-				listener(adState, string.Empty);
-			}
+			ad.available = HeyzapAds.started;
+			ad.Show(null);
 		}
 	}
 }
