@@ -10,7 +10,7 @@ public class FrameworkTests
 	{
 		using (App app = new App())
 		{
-			Assert.NotNull(UnityEngine.Object.FindObjectOfType<GameEngine>());
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(GameEngine)));
 			foreach (Type service in new[] { typeof(GameEngineAnalytics), typeof(GameEngineAnalyticsUnity), typeof(GameEngineAppConfig), typeof(GameEngineStorage), typeof(GameEngineQuality), typeof(GameEngineInAppPurchase), typeof(GameEngineAds), typeof(GameEngineGameCenter), typeof(GameEngineNewsfeed) })
 			{
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType(service));

@@ -60,10 +60,9 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
 			Host.building++;
-			GameObject copy = Copy(source, null, copies);
+			GameObject copy = Copy((GameObject)(Object)original, null, copies);
 			Host.building--;
 			foreach (KeyValuePair<Object, Object> pair in copies)
 			{
@@ -73,7 +72,7 @@ namespace UnityEngine
 				}
 			}
 			Host.AwakeTree(copy);
-			return (T)copies[original];
+			return (T)(Object)copy;
 		}
 
 		private static GameObject Copy(GameObject original, Transform parent, Dictionary<Object, Object> copies)
@@ -166,11 +165,6 @@ namespace UnityEngine
 		{
 			Object[] found = FindObjectsOfType(type);
 			return found.Length > 0 ? found[0] : null;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
 		}
 
 		public static void DontDestroyOnLoad(Object target)

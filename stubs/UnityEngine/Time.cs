@@ -7,10 +7,5 @@ namespace UnityEngine
 
 		public static float deltaTime;
 		public static float timeScale = 1f;
-
-		public static float time
-		{
-			get { return (float)elapsed; }
-		}
 	}
 }
