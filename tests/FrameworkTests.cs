@@ -79,6 +79,8 @@ public class FrameworkTests
 		App first = new App();
 		DateTime installDate = App.Get<GameEngineStorage>().installDate;
 		App.Get<GameEngineStorage>().plist.setInt("Coins", 5);
+		Host.Pause(true);
+		Assert.Contains("<key>Coins</key>", System.IO.File.ReadAllText(System.IO.Path.Combine(first.dataPath, "GameEngineStorage.plist")));
 		first.Dispose();
 		using (App second = new App(dataPath: first.dataPath))
 		{
