@@ -121,11 +121,11 @@ public static class Program
 	// a ragdoll part that reaches a border stops there and, as it hits, is told of the collision
 	private static void Collide()
 	{
+		SpriteRenderer[] borders = UnityEngine.Object.FindObjectsOfType(typeof(SpriteRenderer)).Cast<SpriteRenderer>().Where(piece => piece.CompareTag("BarTop") || piece.CompareTag("BarBottom")).ToArray();
 		foreach (RagdollPart part in UnityEngine.Object.FindObjectsOfType(typeof(RagdollPart)))
 		{
 			Vector2 position = part.transform.position;
-			SpriteRenderer border = UnityEngine.Object.FindObjectsOfType(typeof(SpriteRenderer)).Cast<SpriteRenderer>().FirstOrDefault(piece => (piece.CompareTag("BarTop") || piece.CompareTag("BarBottom"))
-				&& Math.Abs(position.x - piece.bounds.center.x) <= piece.bounds.extents.x + partRadius && Math.Abs(position.y - piece.bounds.center.y) <= piece.bounds.extents.y + partRadius);
+			SpriteRenderer border = borders.FirstOrDefault(piece => Math.Abs(position.x - piece.bounds.center.x) <= piece.bounds.extents.x + partRadius && Math.Abs(position.y - piece.bounds.center.y) <= piece.bounds.extents.y + partRadius);
 			if (border == null)
 			{
 				touching.Remove(part);

@@ -50,12 +50,9 @@ namespace UnityEngine
 			building--;
 			foreach (GameObject gameObject in objects.ToArray())
 			{
-				foreach (Component component in gameObject.components.ToArray())
+				if (gameObject.transform.parent == null)
 				{
-					if (gameObject.activeInHierarchy)
-					{
-						Awake(component);
-					}
+					AwakeTree(gameObject);
 				}
 			}
 		}
