@@ -527,7 +527,7 @@ public class PlayerScript : MonoBehaviour {
 					int currentBestScore = GameEngineSingleton<GameEngineStorage>.Instance.plist.getInt(bestScoreKey, 0);
 					if (gameCommunication.finalScore > currentBestScore)
 					{
-						GameEngineSingleton<GameEngineStorage>.Instance.plist.setInt(bestScoreKey, ScoreCounter.score);
+						GameEngineSingleton<GameEngineStorage>.Instance.plist.setInt(bestScoreKey, (int)gameCommunication.finalScore);
 					}
 
 					UnlockAchievements();

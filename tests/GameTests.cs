@@ -122,11 +122,12 @@ public class GameTests
 			Assert.All(HitParticleSpeedsY(ragdoll.goFootLeft, bottom), speed => Assert.InRange(speed, 5f, 9f));
 			Assert.False(player.isDead);
 
-			// a run past 50 m
+			// a run past 50 m, ended before the score label catches up: the best stored is the run's score
 			ragdoll.transform.position = ragdoll.transform.position + new Vector3(80f, 0f, 0f);
-			app.Frames(1);
 			Assert.Equal(5, HitParticleSpeedsY(ragdoll.goChest, bottom).Length);
 			Assert.True(player.isDead);
+			Assert.True(ScoreCounter.score < 50);
+			Assert.Equal((int)Scenes.gameCommunication.finalScore, App.Get<GameEngineStorage>().plist.getInt(Defs.leaderboardMedium, 0));
 			Assert.Contains("ReportProgress: achievement_beginner", app.Log);
 			Assert.DoesNotContain("achievement_talented", app.Log);
 			Assert.False(App.Get<GameEngineStorage>().plist.getBool(Defs.keyNeedTutorial, true));
