@@ -10,7 +10,7 @@ using UnityEngine;
 //   wait N          N frames
 //   touch [X Y]     a touch at that screen position (by default the middle), then a frame
 //   click BUTTON    the button on the screen (play, options, difficulty, back, tutorial, moregames,
-//                   retry), then a frame
+//                   retry, or a shown more-games entry's by the game's name), then a frame
 //   quit
 // The run is the same each time (one random seed). It prints what the screen shows when it
 // changes (the menu, the difficulty, the score, the summary), among the engine's log.
@@ -52,7 +52,7 @@ public static class Program
 			Frames(1);
 			break;
 		case "click":
-			Click(words[1]);
+			Click(string.Join(" ", words.Skip(1)));
 			Frames(1);
 			break;
 		default:
@@ -75,6 +75,7 @@ public static class Program
 	// the buttons of each menu, wired as in the scenes
 	private static void Click(string button)
 	{
+		GameEngineMoreGamesEntry entry = Showing(Scenes.moreGamesMenu) ? Scenes.moreGamesMenu.entriesList.GetComponentsInChildren<GameEngineMoreGamesEntry>().FirstOrDefault(shownEntry => shownEntry.description == button) : null;
 		if (button == "play" && Showing(Scenes.startMenu))
 		{
 			Scenes.startMenu.PlayClicked();
@@ -106,6 +107,10 @@ public static class Program
 		else if (button == "retry" && Showing(Scenes.summary))
 		{
 			Scenes.menuManager.StartGame(Scenes.summary);
+		}
+		else if (entry != null)
+		{
+			entry.OnClick();
 		}
 		else
 		{
