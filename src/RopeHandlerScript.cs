@@ -56,7 +56,7 @@ public class RopeHandlerScript : MonoBehaviour {
 			
 			djHolder.maxDistanceOnly = false;
 			
-			verletRopeScript.createRope(holderObject.GetComponent<Rigidbody2D>(), playerHandRight, false, 1, 0);
+			verletRopeScript.createRope(holderObject.GetComponent<Rigidbody2D>(), playerHandRight != null ? playerHandRight : playerHandLeft, false, 1, 0);
 		}
 		
 	}
@@ -72,7 +72,7 @@ public class RopeHandlerScript : MonoBehaviour {
 		Destroy(holder.GetComponent<DistanceJoint2D>());
 			
 		//Create new joint component
-		DistanceJoint2D djHolder = holderObject.AddComponent<DistanceJoint2D>();
+		DistanceJoint2D djHolder = holder.AddComponent<DistanceJoint2D>();
 		
 		//Attach rope to player object
 		djHolder.connectedBody = attacher;
@@ -81,7 +81,7 @@ public class RopeHandlerScript : MonoBehaviour {
 		
 		djHolder.maxDistanceOnly = false;
 		
-		verletRopeScript.createRope(holderObject.GetComponent<Rigidbody2D>(), attacher, false, 1, 0);
+		verletRopeScript.createRope(holder.GetComponent<Rigidbody2D>(), attacher, false, 1, 0);
 	}
 
 	public void DestroyRope()

@@ -17,6 +17,9 @@ public class FrameworkTests
 			}
 			Assert.Contains("CrashReporting.Init: ragdoll-swing-unity-project 1.0", app.Log);
 
+			GameEngine.locationChangedEvent -= App.Get<GameEngineAds>().OnLocationChanged;
+			App.Get<GameEngine>().location = "Menu";
+			Assert.Equal("Menu", App.Get<GameEngine>().location);
 			string location = null;
 			GameEngine.locationChangedEvent += value => location = value;
 			App.Get<GameEngine>().location = "Shop";

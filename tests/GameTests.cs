@@ -75,6 +75,15 @@ public class GameTests
 			Assert.False(rope.IsRopeActive());
 			Assert.Empty(rope.holderObject.GetComponents<DistanceJoint2D>());
 			Assert.True(ragdoll.srHandLeft.enabled);
+
+			// the rope follows the joint: one hand only, or another holder
+			rope.createRope(stomachX, null, ragdoll.rbRopeAnchorLeft);
+			Assert.Equal(rope.holderObject.GetComponent<DistanceJoint2D>().distance, rope.GetLength(), 3);
+			GameObject holder = new GameObject("Holder");
+			holder.AddComponent<Rigidbody2D>();
+			rope.createRope(holder, ragdoll.rbStomach);
+			Assert.Equal(ragdoll.rbStomach, holder.GetComponent<DistanceJoint2D>().connectedBody);
+			Assert.Equal(holder.GetComponent<DistanceJoint2D>().distance, rope.GetLength(), 3);
 		}
 	}
 
