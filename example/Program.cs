@@ -45,10 +45,20 @@ public static class Program
 		case "quit":
 			return false;
 		case "wait":
-			Frames(int.Parse(words[1], CultureInfo.InvariantCulture));
+			int count;
+			if (words.Length < 2 || !int.TryParse(words[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out count))
+			{
+				goto default;
+			}
+			Frames(count);
 			break;
 		case "touch":
-			Host.Touch(words.Length == 3 ? new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)) : new Vector2(Screen.width / 2f, Screen.height / 2f));
+			float x = 0f, y = 0f;
+			if (words.Length == 3 && !(float.TryParse(words[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x) && float.TryParse(words[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y)))
+			{
+				goto default;
+			}
+			Host.Touch(words.Length == 3 ? new Vector2(x, y) : new Vector2(Screen.width / 2f, Screen.height / 2f));
 			Frames(1);
 			break;
 		case "click":
