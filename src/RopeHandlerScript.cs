@@ -33,7 +33,7 @@ public class RopeHandlerScript : MonoBehaviour {
 			//Attach rope to player object
 			djHolder.connectedBody = playerHandRight;
 			
-			distance = Vector2.Distance((Vector2)holderObject.gameObject.transform.position, (Vector2)playerHandRight.gameObject.transform.position);
+			distance = Vector2.Distance(holderObject.gameObject.transform.position, playerHandRight.gameObject.transform.position);
 			djHolder.distance = distance;
 			
 			djHolder.maxDistanceOnly = false;
@@ -49,7 +49,7 @@ public class RopeHandlerScript : MonoBehaviour {
 
 			if (distance == Defs.NO_VALUE)
 			{
-				distance = Vector2.Distance((Vector2)holderObject.gameObject.transform.position, (Vector2)playerHandLeft.gameObject.transform.position);
+				distance = Vector2.Distance(holderObject.gameObject.transform.position, playerHandLeft.gameObject.transform.position);
 			}
 
 			djHolder.distance = distance;
@@ -63,7 +63,7 @@ public class RopeHandlerScript : MonoBehaviour {
 
 	public Vector2 GetHolderObjectPosition()
 	{
-		return (Vector2)holderObject.gameObject.transform.position;
+		return holderObject.gameObject.transform.position;
 	}
 
 	public void createRope(GameObject holder, Rigidbody2D attacher)
@@ -77,7 +77,7 @@ public class RopeHandlerScript : MonoBehaviour {
 		//Attach rope to player object
 		djHolder.connectedBody = attacher;
 		
-		djHolder.distance = Vector2.Distance((Vector2)holder.gameObject.transform.position, (Vector2)attacher.gameObject.transform.position);
+		djHolder.distance = Vector2.Distance(holder.gameObject.transform.position, attacher.gameObject.transform.position);
 		
 		djHolder.maxDistanceOnly = false;
 		
