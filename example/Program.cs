@@ -53,12 +53,12 @@ public static class Program
 			Frames(count);
 			break;
 		case "touch":
-			float x = 0f, y = 0f;
+			float x = Screen.width / 2f, y = Screen.height / 2f;
 			if (words.Length == 3 && !(float.TryParse(words[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x) && float.TryParse(words[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y)))
 			{
 				goto default;
 			}
-			Host.Touch(words.Length == 3 ? new Vector2(x, y) : new Vector2(Screen.width / 2f, Screen.height / 2f));
+			Host.Touch(new Vector2(x, y));
 			Frames(1);
 			break;
 		case "click":
